@@ -65,7 +65,7 @@ public class Ball : MonoBehaviour
                 AudioManager.instance.PlayAudio(AudioManager.instance.clips[0]);
             }
             // The ball still held at the top never merges, even if something touches it.
-            if (collision.gameObject != Player.instance.numBall)
+            if (collision.gameObject != Player.instance.numBall && gameObject != Player.instance.numBall)
             {
                 if (num == (collision.gameObject.GetComponent<Ball>().num))
                 {

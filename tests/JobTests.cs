@@ -70,11 +70,16 @@ public class JobTests
         Held().num = 5;
         Assert.Matches(@"sound: merge\n(.*\n)*score: 6\nballs: \d at \(0.00, 4.00\) held, 6 at", Run("drop 0", "wait 1.5"));
         var merged = Array.Find(UnityEngine.Object.FindObjectsOfType<Ball>(), b => b.num == 6);
-        // Once the next comes, the held ball is the newest.
-        Run("drop 2", "wait 1.1");
-        Held().num = 6;
-        merged.transform.position = new Vector3(0.9f, 4, 0);
-        Assert.DoesNotContain("merge", Run("wait 0.1"));
+        // Older than the merged ball, then the newest once the next comes.
+        for (int i = 0; i < 2; i++)
+        {
+            Held().num = 6;
+            merged.transform.position = new Vector3(0.9f, 4, 0);
+            Assert.DoesNotContain("merge", Run("wait 0.1"));
+            // The touch marks both landed, so their fall would end the game.
+            Held().isPlayer = merged.isPlayer = false;
+            Run("drop 2", "wait 1.1");
+        }
     }
 
     [Fact]

@@ -16,8 +16,6 @@ public class Object
     public string name;
     public int GetInstanceID() => id;
     public static implicit operator bool(Object o) => o is not null && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
-    public static bool operator ==(Object a, Object b) => a ? ReferenceEquals(a, b) : !b;
-    public static bool operator !=(Object a, Object b) => !(a == b);
 
     // Carried out at the end of the frame.
     public static void Destroy(Object o) => Engine.doomed.Add(o);
