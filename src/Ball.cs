@@ -67,7 +67,7 @@ public class Ball : MonoBehaviour
             // The ball still held at the top never merges, even if something touches it.
             if (collision.gameObject != Player.instance.numBall && gameObject != Player.instance.numBall)
             {
-                if (num == (collision.gameObject.GetComponent<Ball>().num))
+                if (num == collision.gameObject.GetComponent<Ball>().num)
                 {
                     // Both balls get this callback. Only the one with the larger instance ID
                     // merges, so each pair spawns one ball.
